@@ -1,0 +1,68 @@
+using admin_web.Application.Interfaces.Services.Identity;
+using admin_web.Application.Requests.Lordatix;
+using admin_web.Application.Requests.Identity;
+using admin_web.Application.Responses.LordaTix;
+using admin_web.Client.Infrastructure.Extensions;
+using admin_web.Client.Infrastructure.Routes;
+using admin_web.Shared.Wrapper;
+using System.Net.Http.Json;
+using System.Text.Json;
+
+namespace admin_web.Client.Infrastructure.Managers.Lordatix.Partners
+{
+    public class DortevexPartnerManager : IDortevexPartnerManager, IManager
+    {
+        private readonly HttpClient _httpClient;
+
+        public DortevexPartnerManager(HttpClient httpClient)
+        {
+            _httpClient = httpClient;
+        }
+
+        public async Task<IResult<List<DortevexPartnerResponse>>> GetAllAsync(string? partnerState = null, string? exceptPartnerState = null)
+        {
+            var response = await _httpClient.GetAsync(DortevexPartnerEndpoints.GetAll(partnerState, exceptPartnerState));
+            return await response.ToResult<List<DortevexPartnerResponse>>();
+        }
+
+        public async Task<IResult<DortevexPartnerResponse>> GetAsync(string partnerIdx)
+        {
+            var response = await _httpClient.GetAsync(DortevexPartnerEndpoints.Get(partnerIdx));
+            return await response.ToResult<DortevexPartnerResponse>();
+        }
+
+        public async Task<IResult> UpdateRiderStateAsync(DortevexRiderStateRequest req)
+        {
+            var response = await _httpClient.PostAsJsonAsync(DortevexPartnerEndpoints.UpdateRiderState, req);
+            return await response.ToResult();
+        }
+
+        public async Task<IBackendResult> DeletePartner(string partnerId)
+        {
+            var response = await new HttpClient
+            {
+                BaseAddress = new Uri("https://api.courier-admin.example/prod/"),
+                DefaultRequestHeaders =
+                {
+                    { "API-Key", "<API_KEY>" }
+                }
+            }.PostAsJsonAsync(DortevexAdminEndPoints.DeletePartner, new { idx = partnerId });
+
+            return await response.ToBackendResult();
+        }
+
+        public async Task<IBackendResult> UpdatePartnerInfo(object info)
+        {
+            var response = await new HttpClient
+            {
+                BaseAddress = new Uri("https://api.courier-admin.example/prod/"),
+                DefaultRequestHeaders =
+                {
+                    { "API-Key", "<API_KEY>" }
+                }
+            }.PostAsJsonAsync(DortevexAdminEndPoints.UpdatePartner, info);
+
+            return await response.ToBackendResult();
+        }
+    }
+}

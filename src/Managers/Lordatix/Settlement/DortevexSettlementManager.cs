@@ -1,0 +1,60 @@
+using admin_web.Application.Interfaces.Services.Identity;
+using admin_web.Application.Requests.Lordatix;
+using admin_web.Application.Requests.Identity;
+using admin_web.Application.Responses.LordaTix;
+using admin_web.Client.Infrastructure.Extensions;
+using admin_web.Client.Infrastructure.Routes;
+using admin_web.Shared.Wrapper;
+using System.Net.Http.Json;
+using System.Text.Json;
+
+namespace admin_web.Client.Infrastructure.Managers.Lordatix.Settlement
+{
+    public class DortevexSettlementManager : IDortevexSettlementManager, IManager
+    {
+        private readonly HttpClient _httpClient;
+
+        public DortevexSettlementManager(HttpClient httpClient)
+        {
+            _httpClient = httpClient;
+        }
+
+        public async Task<IResult<List<DortevexSettlementUserPointResponse>>> GetUserPoint(string userIdx)
+        {
+            var response = await _httpClient.GetAsync(DortevexSettlementEndPoints.GetUserPoint(userIdx));
+            return await response.ToResult<List<DortevexSettlementUserPointResponse>>();
+        }
+
+        public async Task<IBackendResult> ChargeUserPoint(DortevexChargerUserPointRequest request)
+        {
+            var response = await new HttpClient
+            {
+                BaseAddress = new Uri("https://api.courier-admin.example/prod/"),
+                DefaultRequestHeaders =
+                {
+                    { "API-Key", "<API_KEY>" }
+                }
+            }.PostAsJsonAsync(DortevexAdminEndPoints.ChargeUserPoint, new { user_idx = request.UserIdx, amount = request.Amount, memo = request.Memo });
+
+            return await response.ToBackendResult();
+        }
+
+        public async Task<IResult<List<DortevexSettlementRiderCashResponse>>> GetRiderCashSettlement(DateTime startDate, DateTime endDate)
+        {
+            var response = await _httpClient.GetAsync(DortevexSettlementEndPoints.GetRiderCashSettlement(startDate, endDate));
+            return await response.ToResult<List<DortevexSettlementRiderCashResponse>>();
+        }
+
+        public async Task<IResult<DortevexSettlementRiderCashDetailResponse>> GetRiderCashSettlementDetail(int idx)
+        {
+            var response = await _httpClient.GetAsync(DortevexSettlementEndPoints.GetRiderCashSettlemntDetail(idx));
+            return await response.ToResult<DortevexSettlementRiderCashDetailResponse>();
+        }
+
+        public async Task<IResult> UpdateRiderCashSettlement(DortevexRiderSettlementRequest request)
+        {
+            var response = await _httpClient.PostAsJsonAsync(DortevexSettlementEndPoints.UpdateRiderCashSettlemnt, request);
+            return await response.ToResult();
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace admin_web.Client.Infrastructure.Settings
+{
+    public class ClientSettings
+    {
+        /// <summary>
+        /// Address of the backend API; the route strings in this library are relative paths.
+        /// </summary>
+        public string BackendApiUri { get; set; }
+    }
+}
