@@ -46,4 +46,10 @@ namespace admin_web.Client.Infrastructure.Managers.Lordatix.Maps
 
     }
 
+    public class KakaoAddress
+    {
+        [JsonPropertyName("address_name")]
+        public string AddressName { get; set; }
+    }
+
 }

@@ -1,4 +1,3 @@
-using admin_web.Application.Interfaces.Services.Identity;
 using admin_web.Application.Requests.Lordatix;
 using admin_web.Application.Requests.Identity;
 using admin_web.Application.Responses.LordaTix;

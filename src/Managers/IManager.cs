@@ -1,0 +1,6 @@
+namespace admin_web.Client.Infrastructure.Managers
+{
+    public interface IManager
+    {
+    }
+}

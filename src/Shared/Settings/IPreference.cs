@@ -1,0 +1,6 @@
+namespace admin_web.Shared.Settings
+{
+    public interface IPreference
+    {
+    }
+}
