@@ -6,5 +6,10 @@ namespace admin_web.Client.Infrastructure.Settings
         /// Address of the backend API; the route strings in this library are relative paths.
         /// </summary>
         public string BackendApiUri { get; set; }
+
+        /// <summary>
+        /// Address of the admin API, called with the API-Key header.
+        /// </summary>
+        public string AdminApiUri { get; set; }
     }
 }

@@ -272,7 +272,7 @@ namespace admin_web.Client.Infrastructure.Managers.Lordatix.Orders
         {
             var response = await new HttpClient
             {
-                BaseAddress = new Uri("https://api.courier-admin.example/prod/"),
+                BaseAddress = new Uri(_settings.AdminApiUri),
                 DefaultRequestHeaders =
                 {
                     { "API-Key", "<API_KEY>" }
@@ -286,7 +286,7 @@ namespace admin_web.Client.Infrastructure.Managers.Lordatix.Orders
         {
             var response = await new HttpClient
             {
-                BaseAddress = new Uri("https://api.courier-admin.example/prod/"),
+                BaseAddress = new Uri(_settings.AdminApiUri),
                 DefaultRequestHeaders =
                 {
                     { "API-Key", "<API_KEY>" }

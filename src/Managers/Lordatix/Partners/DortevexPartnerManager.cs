@@ -3,6 +3,7 @@ using admin_web.Application.Requests.Identity;
 using admin_web.Application.Responses.LordaTix;
 using admin_web.Client.Infrastructure.Extensions;
 using admin_web.Client.Infrastructure.Routes;
+using admin_web.Client.Infrastructure.Settings;
 using admin_web.Shared.Wrapper;
 using System.Net.Http.Json;
 using System.Text.Json;
@@ -12,10 +13,12 @@ namespace admin_web.Client.Infrastructure.Managers.Lordatix.Partners
     public class DortevexPartnerManager : IDortevexPartnerManager, IManager
     {
         private readonly HttpClient _httpClient;
+        private readonly ClientSettings _settings;
 
-        public DortevexPartnerManager(HttpClient httpClient)
+        public DortevexPartnerManager(HttpClient httpClient, ClientSettings settings)
         {
             _httpClient = httpClient;
+            _settings = settings;
         }
 
         public async Task<IResult<List<DortevexPartnerResponse>>> GetAllAsync(string? partnerState = null, string? exceptPartnerState = null)
@@ -40,7 +43,7 @@ namespace admin_web.Client.Infrastructure.Managers.Lordatix.Partners
         {
             var response = await new HttpClient
             {
-                BaseAddress = new Uri("https://api.courier-admin.example/prod/"),
+                BaseAddress = new Uri(_settings.AdminApiUri),
                 DefaultRequestHeaders =
                 {
                     { "API-Key", "<API_KEY>" }
@@ -54,7 +57,7 @@ namespace admin_web.Client.Infrastructure.Managers.Lordatix.Partners
         {
             var response = await new HttpClient
             {
-                BaseAddress = new Uri("https://api.courier-admin.example/prod/"),
+                BaseAddress = new Uri(_settings.AdminApiUri),
                 DefaultRequestHeaders =
                 {
                     { "API-Key", "<API_KEY>" }

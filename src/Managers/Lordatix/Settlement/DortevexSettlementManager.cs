@@ -3,6 +3,7 @@ using admin_web.Application.Requests.Identity;
 using admin_web.Application.Responses.LordaTix;
 using admin_web.Client.Infrastructure.Extensions;
 using admin_web.Client.Infrastructure.Routes;
+using admin_web.Client.Infrastructure.Settings;
 using admin_web.Shared.Wrapper;
 using System.Net.Http.Json;
 using System.Text.Json;
@@ -12,10 +13,12 @@ namespace admin_web.Client.Infrastructure.Managers.Lordatix.Settlement
     public class DortevexSettlementManager : IDortevexSettlementManager, IManager
     {
         private readonly HttpClient _httpClient;
+        private readonly ClientSettings _settings;
 
-        public DortevexSettlementManager(HttpClient httpClient)
+        public DortevexSettlementManager(HttpClient httpClient, ClientSettings settings)
         {
             _httpClient = httpClient;
+            _settings = settings;
         }
 
         public async Task<IResult<List<DortevexSettlementUserPointResponse>>> GetUserPoint(string userIdx)
@@ -28,7 +31,7 @@ namespace admin_web.Client.Infrastructure.Managers.Lordatix.Settlement
         {
             var response = await new HttpClient
             {
-                BaseAddress = new Uri("https://api.courier-admin.example/prod/"),
+                BaseAddress = new Uri(_settings.AdminApiUri),
                 DefaultRequestHeaders =
                 {
                     { "API-Key", "<API_KEY>" }

@@ -1,6 +1,7 @@
 using admin_web.Application.Responses.LordaTix;
 using admin_web.Client.Infrastructure.Extensions;
 using admin_web.Client.Infrastructure.Routes;
+using admin_web.Client.Infrastructure.Settings;
 using admin_web.Shared.Wrapper;
 using System;
 using System.Net.Http;
@@ -17,9 +18,11 @@ namespace admin_web.Client.Infrastructure.Managers.Lordatix.Users
     public class DortevexUserManager : IDortevexUserManager
     {
         private readonly HttpClient _httpClient;
-        public DortevexUserManager(HttpClient httpClient)
+        private readonly ClientSettings _settings;
+        public DortevexUserManager(HttpClient httpClient, ClientSettings settings)
         {
             _httpClient = httpClient;
+            _settings = settings;
         }
 
         public async Task<IResult<List<DortevexUserResponse>>> GetAllAsync()
@@ -42,7 +45,7 @@ namespace admin_web.Client.Infrastructure.Managers.Lordatix.Users
         /// </summary>
         public async Task<IBackendResult> DeleteUser(string userId)
         {
-            var response = await (new HttpClient() { BaseAddress = new Uri("https://api.backend.example/prod/"), DefaultRequestHeaders = { { "API-Key", "YOUR_API_KEY" } } }).PostAsJsonAsync(DortevexAdminEndPoints.DeleteUser, new { userId });
+            var response = await (new HttpClient() { BaseAddress = new Uri(_settings.AdminApiUri), DefaultRequestHeaders = { { "API-Key", "YOUR_API_KEY" } } }).PostAsJsonAsync(DortevexAdminEndPoints.DeleteUser, new { userId });
             return await response.ToBackendResult();
         }
 
@@ -51,7 +54,7 @@ namespace admin_web.Client.Infrastructure.Managers.Lordatix.Users
         /// </summary>
         public async Task<IBackendResult> UpdateUserInfo(object info)
         {
-            var response = await (new HttpClient() { BaseAddress = new Uri("https://api.backend.example/prod/"), DefaultRequestHeaders = { { "API-Key", "YOUR_API_KEY" } } }).PostAsJsonAsync(DortevexAdminEndPoints.UpdateUser, info);
+            var response = await (new HttpClient() { BaseAddress = new Uri(_settings.AdminApiUri), DefaultRequestHeaders = { { "API-Key", "YOUR_API_KEY" } } }).PostAsJsonAsync(DortevexAdminEndPoints.UpdateUser, info);
             return await response.ToBackendResult();
         }
 
