@@ -1,12 +1,16 @@
 // A caller's part, as a page of the admin app does it: given the address of the servers (the
 // stand-in in stubs/Backend), it creates the HttpClient, the ClientSettings and the managers, calls a
-// few jobs and prints what comes back.
+// few jobs and prints what comes back. The invoice it prints goes, through the printing stand-in, to an
+// HTML page in the folder named second (invoices when none is given).
 using admin_web.Application.Requests.Lordatix;
+using admin_web.Client.Infrastructure.Managers.Lordatix.Orders;
 using admin_web.Client.Infrastructure.Managers.Lordatix.Partners;
 using admin_web.Client.Infrastructure.Managers.Lordatix.Policies;
+using admin_web.Client.Infrastructure.Managers.Lordatix.Printing;
 using admin_web.Client.Infrastructure.Managers.Lordatix.Settlement;
 using admin_web.Client.Infrastructure.Managers.Lordatix.Users;
 using admin_web.Client.Infrastructure.Settings;
+using Append.Blazor.Printing;
 
 var address = args.Length > 0 ? args[0].TrimEnd('/') + "/" : "http://127.0.0.1:5080/";
 var httpClient = new HttpClient { BaseAddress = new Uri(address) };
@@ -16,6 +20,17 @@ var partners = new DortevexPartnerManager(httpClient, settings);
 var users = new DortevexUserManager(httpClient, settings);
 var settlement = new DortevexSettlementManager(httpClient, settings);
 var policy = new DortevexPolicyManager(httpClient);
+var orders = new DortevexOrderManager(httpClient, settings);
+var invoices = Path.GetFullPath(args.Length > 1 ? args[1] : "invoices");
+var printing = new DortevexPrintingManager(new PrintingService(invoices));
+
+var orderList = (await orders.GetAllAsync(exceptUnsortedJob: true)).Data;
+foreach (var order in orderList)
+{
+    Console.WriteLine($"order {order.order_id} {order.state} to {order.DeliveryAddr.first_name} {order.total_price} post-paid: {order.isPostPaid}");
+}
+await printing.PrintOrderInvoice(orderList.First(o => o.isPostPaid));
+Console.WriteLine($"invoice of {orderList.First(o => o.isPostPaid).order_id} printed to {invoices}");
 
 foreach (var partner in (await partners.GetAllAsync(exceptPartnerState: "off")).Data)
 {
