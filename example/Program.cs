@@ -1,7 +1,8 @@
 // A caller's part, as a page of the admin app does it: given the address of the servers (the
 // stand-in in stubs/Backend), it creates the HttpClient, the ClientSettings and the managers, calls a
 // few jobs and prints what comes back. The invoice it prints goes, through the printing stand-in, to an
-// HTML page in the folder named second (invoices when none is given).
+// HTML page in the folder named second (invoices when none is given). The backend's and the admin API's
+// keys come third and fourth.
 using admin_web.Application.Requests.Lordatix;
 using admin_web.Client.Infrastructure.Managers.Lordatix.Orders;
 using admin_web.Client.Infrastructure.Managers.Lordatix.Partners;
@@ -14,7 +15,7 @@ using Append.Blazor.Printing;
 
 var address = args.Length > 0 ? args[0].TrimEnd('/') + "/" : "http://127.0.0.1:5080/";
 var httpClient = new HttpClient { BaseAddress = new Uri(address) };
-var settings = new ClientSettings { BackendApiUri = address, AdminApiUri = address };
+var settings = new ClientSettings { BackendApiUri = address, AdminApiUri = address, BackendApiKey = args.ElementAtOrDefault(2), AdminApiKey = args.ElementAtOrDefault(3) };
 
 var partners = new DortevexPartnerManager(httpClient, settings);
 var users = new DortevexUserManager(httpClient, settings);

@@ -9,14 +9,14 @@ namespace admin_web.Client.Infrastructure.Tests
     /// </summary>
     public abstract class StandInTests : IDisposable
     {
-        private readonly WebApplication _backend = Backend.Create(new[] { "--urls", "http://127.0.0.1:0", "--Logging:LogLevel:Default", "Warning" });
+        private readonly WebApplication _backend = Backend.Create(new[] { "--urls", "http://127.0.0.1:0", "--BackendApiKey", "backend-key", "--AdminApiKey", "admin-key", "--Logging:LogLevel:Default", "Warning" });
 
         protected StandInTests()
         {
             _backend.StartAsync().GetAwaiter().GetResult();
             var address = _backend.Urls.First() + "/";
             Http = new HttpClient { BaseAddress = new Uri(address) };
-            Settings = new ClientSettings { BackendApiUri = address, AdminApiUri = address };
+            Settings = new ClientSettings { BackendApiUri = address, AdminApiUri = address, BackendApiKey = "backend-key", AdminApiKey = "admin-key" };
         }
 
         protected HttpClient Http { get; }

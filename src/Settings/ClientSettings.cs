@@ -11,5 +11,15 @@ namespace admin_web.Client.Infrastructure.Settings
         /// Address of the admin API, called with the API-Key header.
         /// </summary>
         public string AdminApiUri { get; set; }
+
+        /// <summary>
+        /// Key sent in the backend's api_key header.
+        /// </summary>
+        public string BackendApiKey { get; set; }
+
+        /// <summary>
+        /// Key sent in the admin API's API-Key header.
+        /// </summary>
+        public string AdminApiKey { get; set; }
     }
 }

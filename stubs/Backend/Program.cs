@@ -4,7 +4,8 @@
 // API-Key), which answer plain JSON, or a failure's text with its status. All three are served on the
 // address given with --urls, from an in-memory store loaded at start from the seed file given with
 // --seed (seed.json beside the program when none is given). Every answer is computed from the store,
-// and every change is kept for the calls after it. A key header's value is not checked.
+// and every change is kept for the calls after it. A key header must hold the key given with
+// --BackendApiKey or --AdminApiKey.
 using admin_web.Application.Requests.Lordatix;
 using admin_web.Application.Responses.LordaTix;
 using System.Text.Json;
@@ -48,8 +49,8 @@ public static class Backend
         var seed = app.Configuration["seed"] ?? Path.Combine(AppContext.BaseDirectory, "seed.json");
         var store = JsonSerializer.Deserialize<Store>(File.ReadAllText(seed), new JsonSerializerOptions(JsonSerializerDefaults.Web));
         var api = app.MapGroup("api/lordatix");
-        var backend = Keyed(app, "api_key");
-        var admin = Keyed(app, "API-Key");
+        var backend = Keyed(app, "api_key", app.Configuration["BackendApiKey"]);
+        var admin = Keyed(app, "API-Key", app.Configuration["AdminApiKey"]);
 
         api.MapGet("partner", (string? partnerState, string? exceptPartnerState) => Ok(store.partners
             .Where(p => string.IsNullOrEmpty(partnerState) || p.state == partnerState)
@@ -250,11 +251,11 @@ public static class Backend
     private static List<T> Page<T>(IEnumerable<T> items, int? page, int? pageSize)
         => (pageSize == null ? items : items.Skip(((page ?? 1) - 1) * pageSize.Value).Take(pageSize.Value)).ToList();
 
-    private static RouteGroupBuilder Keyed(WebApplication app, string header)
+    private static RouteGroupBuilder Keyed(WebApplication app, string header, string key)
     {
         var group = app.MapGroup("admin");
         group.AddEndpointFilter(async (context, next) =>
-            context.HttpContext.Request.Headers.ContainsKey(header) ? await next(context) : Results.Unauthorized());
+            context.HttpContext.Request.Headers.TryGetValue(header, out var sent) && sent == key ? await next(context) : Results.Unauthorized());
         return group;
     }
 

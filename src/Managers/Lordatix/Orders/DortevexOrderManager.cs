@@ -16,7 +16,7 @@ namespace admin_web.Client.Infrastructure.Managers.Lordatix.Orders
         private readonly HttpClient _httpClient;
       
         private ClientSettings _settings;
-        private readonly string apiKey = "<BACKEND_API_KEY>";
+        private string apiKey => _settings.BackendApiKey;
         public DortevexOrderManager(HttpClient httpClient,ClientSettings settings)
         {
             _httpClient = httpClient;
@@ -275,7 +275,7 @@ namespace admin_web.Client.Infrastructure.Managers.Lordatix.Orders
                 BaseAddress = new Uri(_settings.AdminApiUri),
                 DefaultRequestHeaders =
                 {
-                    { "API-Key", "<API_KEY>" }
+                    { "API-Key", _settings.AdminApiKey }
                 }
             }.GetAsync(DortevexAdminEndPoints.InquiryChangeableOrderState(orderId));
 
@@ -289,7 +289,7 @@ namespace admin_web.Client.Infrastructure.Managers.Lordatix.Orders
                 BaseAddress = new Uri(_settings.AdminApiUri),
                 DefaultRequestHeaders =
                 {
-                    { "API-Key", "<API_KEY>" }
+                    { "API-Key", _settings.AdminApiKey }
                 }
             }.PostAsJsonAsync(DortevexAdminEndPoints.ChangeOrderState, new { 
                 order_id = orderId,

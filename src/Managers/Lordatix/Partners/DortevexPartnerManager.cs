@@ -46,7 +46,7 @@ namespace admin_web.Client.Infrastructure.Managers.Lordatix.Partners
                 BaseAddress = new Uri(_settings.AdminApiUri),
                 DefaultRequestHeaders =
                 {
-                    { "API-Key", "<API_KEY>" }
+                    { "API-Key", _settings.AdminApiKey }
                 }
             }.PostAsJsonAsync(DortevexAdminEndPoints.DeletePartner, new { idx = partnerId });
 
@@ -60,7 +60,7 @@ namespace admin_web.Client.Infrastructure.Managers.Lordatix.Partners
                 BaseAddress = new Uri(_settings.AdminApiUri),
                 DefaultRequestHeaders =
                 {
-                    { "API-Key", "<API_KEY>" }
+                    { "API-Key", _settings.AdminApiKey }
                 }
             }.PostAsJsonAsync(DortevexAdminEndPoints.UpdatePartner, info);
 

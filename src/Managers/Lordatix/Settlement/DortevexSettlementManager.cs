@@ -34,7 +34,7 @@ namespace admin_web.Client.Infrastructure.Managers.Lordatix.Settlement
                 BaseAddress = new Uri(_settings.AdminApiUri),
                 DefaultRequestHeaders =
                 {
-                    { "API-Key", "<API_KEY>" }
+                    { "API-Key", _settings.AdminApiKey }
                 }
             }.PostAsJsonAsync(DortevexAdminEndPoints.ChargeUserPoint, new { user_idx = request.UserIdx, amount = request.Amount, memo = request.Memo });
 

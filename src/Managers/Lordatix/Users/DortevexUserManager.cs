@@ -45,7 +45,7 @@ namespace admin_web.Client.Infrastructure.Managers.Lordatix.Users
         /// </summary>
         public async Task<IBackendResult> DeleteUser(string userId)
         {
-            var response = await (new HttpClient() { BaseAddress = new Uri(_settings.AdminApiUri), DefaultRequestHeaders = { { "API-Key", "YOUR_API_KEY" } } }).PostAsJsonAsync(DortevexAdminEndPoints.DeleteUser, new { userId });
+            var response = await (new HttpClient() { BaseAddress = new Uri(_settings.AdminApiUri), DefaultRequestHeaders = { { "API-Key", _settings.AdminApiKey } } }).PostAsJsonAsync(DortevexAdminEndPoints.DeleteUser, new { userId });
             return await response.ToBackendResult();
         }
 
@@ -54,7 +54,7 @@ namespace admin_web.Client.Infrastructure.Managers.Lordatix.Users
         /// </summary>
         public async Task<IBackendResult> UpdateUserInfo(object info)
         {
-            var response = await (new HttpClient() { BaseAddress = new Uri(_settings.AdminApiUri), DefaultRequestHeaders = { { "API-Key", "YOUR_API_KEY" } } }).PostAsJsonAsync(DortevexAdminEndPoints.UpdateUser, info);
+            var response = await (new HttpClient() { BaseAddress = new Uri(_settings.AdminApiUri), DefaultRequestHeaders = { { "API-Key", _settings.AdminApiKey } } }).PostAsJsonAsync(DortevexAdminEndPoints.UpdateUser, info);
             return await response.ToBackendResult();
         }
 
