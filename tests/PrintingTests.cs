@@ -38,7 +38,7 @@ namespace admin_web.Client.Infrastructure.Tests
                 order_id = "D0002",
                 total_price = 7000,
                 isPostPaid = true,
-                DeliveryAddr = new DortevexOrderAddrResponse { first_name = "Park", mobile_phone = "01012345678", address = "Teheran-ro 1", address2 = "Room 101" }
+                DeliveryAddr = new DortevexOrderAddrResponse { first_name = "Park", mobile_phone = "01012345678", address = "Teheran-ro 1", address2 = "Room <101>" }
             };
 
             await manager.PrintOrderInvoice(order);
@@ -46,7 +46,7 @@ namespace admin_web.Client.Infrastructure.Tests
             await manager.PrintOrderInvoice(order);
 
             var postPaid = File.ReadAllText(Path.Combine(_folder, "page-1.html"));
-            foreach (var shown in new[] { "Teheran-ro 1<br/>Room 101", "Park", "010-1234-5678", "D0002", "7,000" })
+            foreach (var shown in new[] { "Teheran-ro 1<br/>Room &lt;101&gt;", "Park", "010-1234-5678", "D0002", "7,000" })
             {
                 Assert.Contains(shown, postPaid);
             }

@@ -6,6 +6,7 @@ using Append.Blazor.Printing;
 using QRCoder;
 using System.Text.RegularExpressions;
 using admin_web.Application.Responses.LordaTix;
+using System.Net;
 using System.Net.Http.Json;
 using System.Text.Json;
 
@@ -35,9 +36,9 @@ namespace admin_web.Client.Infrastructure.Managers.Lordatix.Printing
             var qrPng = await GetUrlQrCodeBase64Png($"https://courier-admin.example/o/{order.order_id}");
             var phoneFormat = Regex.Replace(order.DeliveryAddr.mobile_phone, @"^(\d{2,3})(\d{3,4})(\d{4})$", "$1-$2-$3");
             var invoiceHtml = OrderInvoiceHelper.GetInvoiceHtml(
-                order.DeliveryAddr.address + "<br/>" + order.DeliveryAddr.address2,
-                order.DeliveryAddr.first_name,
-                phoneFormat,
+                WebUtility.HtmlEncode(order.DeliveryAddr.address) + "<br/>" + WebUtility.HtmlEncode(order.DeliveryAddr.address2),
+                WebUtility.HtmlEncode(order.DeliveryAddr.first_name),
+                WebUtility.HtmlEncode(phoneFormat),
                 order.order_id,
                 qrPng,
                 order.isPostPaid ? order.total_price : null);
