@@ -7,7 +7,7 @@ namespace admin_web.Client.Infrastructure.Routes
         /// <summary>
         /// limit defaults to 20 and is sent with the search text as query values.
         /// </summary>
-        public static string GetUserSearch(string searchText, int limit = 20) => $"api/lordatix/user/search?text={searchText}&limit={limit}";
+        public static string GetUserSearch(string searchText, int limit = 20) => $"api/lordatix/user/search?text={Uri.EscapeDataString(searchText)}&limit={limit}";
 
         public static string GetAll = "api/lordatix/user";
 
