@@ -143,7 +143,7 @@ namespace admin_web.Client.Infrastructure.Managers.Lordatix.Orders
         public async Task<IBackendResult<IEnumerable<DortevexHubInfoResponse>>> GetHubInfo()
         {
            
-            var _client = new HttpClient
+            using var _client = new HttpClient
             {
                 BaseAddress = new Uri(_settings.BackendApiUri),
                 DefaultRequestHeaders =
@@ -158,14 +158,15 @@ namespace admin_web.Client.Infrastructure.Managers.Lordatix.Orders
 
         public async Task<IBackendResult> CreateStopOverJobAsync(DortevexStopOverOrderRequest req)
         {
-            var response = await new HttpClient
+            using var client = new HttpClient
             {
                 BaseAddress = new Uri(_settings.BackendApiUri),
                 DefaultRequestHeaders =
                 {
                     { "api_key", apiKey }
                 }
-            }.PostAsJsonAsync(DortevexNestJsAdminEndPoints.CreateOrder, new
+            };
+            var response = await client.PostAsJsonAsync(DortevexNestJsAdminEndPoints.CreateOrder, new
             {
                 user_idx = req.UserIdx,
                 pickup = new
@@ -215,14 +216,15 @@ namespace admin_web.Client.Infrastructure.Managers.Lordatix.Orders
 
         public async Task<IBackendResult> SortJobAsync(DortevexSortJobRequest req)
         {
-            var response = await new HttpClient
+            using var client = new HttpClient
             {
                 BaseAddress = new Uri(_settings.BackendApiUri),
                 DefaultRequestHeaders =
                 {
                     { "api_key", apiKey }
                 }
-            }.PostAsJsonAsync(DortevexNestJsAdminEndPoints.SortOrder, new
+            };
+            var response = await client.PostAsJsonAsync(DortevexNestJsAdminEndPoints.SortOrder, new
             {
                 order_idx = req.OrderIdx,
                 name = req.DeliveryName,
@@ -241,7 +243,7 @@ namespace admin_web.Client.Infrastructure.Managers.Lordatix.Orders
 
         public async Task<IBackendResult> DeleteOrder(int orderIdx)
         {
-            var httpClient = new HttpClient();
+            using var httpClient = new HttpClient();
             httpClient.BaseAddress = new Uri(_settings.BackendApiUri);
             httpClient.DefaultRequestHeaders.Add("api_key", apiKey);
             var url = DortevexNestJsAdminEndPoints.DeleteOrder(orderIdx);
@@ -253,14 +255,15 @@ namespace admin_web.Client.Infrastructure.Managers.Lordatix.Orders
 
         public async Task<IBackendResult> SettlementPostPaid(int orderIdx)
         {
-            var response = await new HttpClient
+            using var client = new HttpClient
             {
                 BaseAddress = new Uri(_settings.BackendApiUri),
                 DefaultRequestHeaders =
                 {
                     { "api_key", apiKey }
                 }
-            }.PostAsJsonAsync(DortevexNestJsAdminEndPoints.SettlementPostPaid, new
+            };
+            var response = await client.PostAsJsonAsync(DortevexNestJsAdminEndPoints.SettlementPostPaid, new
             {
                 order_idx = orderIdx,
             });
@@ -270,28 +273,30 @@ namespace admin_web.Client.Infrastructure.Managers.Lordatix.Orders
 
         public async Task<IBackendResult<DortevexChangeableStateResponse>> InquiryChangeableOrderState(string orderId)
         {
-            var response = await new HttpClient
+            using var client = new HttpClient
             {
                 BaseAddress = new Uri(_settings.AdminApiUri),
                 DefaultRequestHeaders =
                 {
                     { "API-Key", _settings.AdminApiKey }
                 }
-            }.GetAsync(DortevexAdminEndPoints.InquiryChangeableOrderState(orderId));
+            };
+            var response = await client.GetAsync(DortevexAdminEndPoints.InquiryChangeableOrderState(orderId));
 
             return await response.ToBackendResult<DortevexChangeableStateResponse>();
         }
 
         public async Task<IBackendResult> ChangeOrderState(string orderId, string changeState)
         {
-            var response = await new HttpClient
+            using var client = new HttpClient
             {
                 BaseAddress = new Uri(_settings.AdminApiUri),
                 DefaultRequestHeaders =
                 {
                     { "API-Key", _settings.AdminApiKey }
                 }
-            }.PostAsJsonAsync(DortevexAdminEndPoints.ChangeOrderState, new { 
+            };
+            var response = await client.PostAsJsonAsync(DortevexAdminEndPoints.ChangeOrderState, new { 
                 order_id = orderId,
                 ChangeState = changeState
             });
@@ -313,6 +318,7 @@ namespace admin_web.Client.Infrastructure.Managers.Lordatix.Orders
             }
             url = QueryHelpers.AddQueryString(url, queryStringParam);
             var response = await _httpClient.GetAsync(url);
+            response.EnsureSuccessStatusCode();
             return await response.Content.ReadAsStringAsync();
         }
     }

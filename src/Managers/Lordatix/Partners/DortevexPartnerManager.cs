@@ -41,28 +41,30 @@ namespace admin_web.Client.Infrastructure.Managers.Lordatix.Partners
 
         public async Task<IBackendResult> DeletePartner(string partnerId)
         {
-            var response = await new HttpClient
+            using var client = new HttpClient
             {
                 BaseAddress = new Uri(_settings.AdminApiUri),
                 DefaultRequestHeaders =
                 {
                     { "API-Key", _settings.AdminApiKey }
                 }
-            }.PostAsJsonAsync(DortevexAdminEndPoints.DeletePartner, new { idx = partnerId });
+            };
+            var response = await client.PostAsJsonAsync(DortevexAdminEndPoints.DeletePartner, new { idx = partnerId });
 
             return await response.ToBackendResult();
         }
 
         public async Task<IBackendResult> UpdatePartnerInfo(object info)
         {
-            var response = await new HttpClient
+            using var client = new HttpClient
             {
                 BaseAddress = new Uri(_settings.AdminApiUri),
                 DefaultRequestHeaders =
                 {
                     { "API-Key", _settings.AdminApiKey }
                 }
-            }.PostAsJsonAsync(DortevexAdminEndPoints.UpdatePartner, info);
+            };
+            var response = await client.PostAsJsonAsync(DortevexAdminEndPoints.UpdatePartner, info);
 
             return await response.ToBackendResult();
         }

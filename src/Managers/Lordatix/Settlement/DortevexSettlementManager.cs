@@ -29,14 +29,15 @@ namespace admin_web.Client.Infrastructure.Managers.Lordatix.Settlement
 
         public async Task<IBackendResult> ChargeUserPoint(DortevexChargerUserPointRequest request)
         {
-            var response = await new HttpClient
+            using var client = new HttpClient
             {
                 BaseAddress = new Uri(_settings.AdminApiUri),
                 DefaultRequestHeaders =
                 {
                     { "API-Key", _settings.AdminApiKey }
                 }
-            }.PostAsJsonAsync(DortevexAdminEndPoints.ChargeUserPoint, new { user_idx = request.UserIdx, amount = request.Amount, memo = request.Memo });
+            };
+            var response = await client.PostAsJsonAsync(DortevexAdminEndPoints.ChargeUserPoint, new { user_idx = request.UserIdx, amount = request.Amount, memo = request.Memo });
 
             return await response.ToBackendResult();
         }

@@ -45,7 +45,8 @@ namespace admin_web.Client.Infrastructure.Managers.Lordatix.Users
         /// </summary>
         public async Task<IBackendResult> DeleteUser(string userId)
         {
-            var response = await (new HttpClient() { BaseAddress = new Uri(_settings.AdminApiUri), DefaultRequestHeaders = { { "API-Key", _settings.AdminApiKey } } }).PostAsJsonAsync(DortevexAdminEndPoints.DeleteUser, new { userId });
+            using var client = new HttpClient() { BaseAddress = new Uri(_settings.AdminApiUri), DefaultRequestHeaders = { { "API-Key", _settings.AdminApiKey } } };
+            var response = await client.PostAsJsonAsync(DortevexAdminEndPoints.DeleteUser, new { userId });
             return await response.ToBackendResult();
         }
 
@@ -54,7 +55,8 @@ namespace admin_web.Client.Infrastructure.Managers.Lordatix.Users
         /// </summary>
         public async Task<IBackendResult> UpdateUserInfo(object info)
         {
-            var response = await (new HttpClient() { BaseAddress = new Uri(_settings.AdminApiUri), DefaultRequestHeaders = { { "API-Key", _settings.AdminApiKey } } }).PostAsJsonAsync(DortevexAdminEndPoints.UpdateUser, info);
+            using var client = new HttpClient() { BaseAddress = new Uri(_settings.AdminApiUri), DefaultRequestHeaders = { { "API-Key", _settings.AdminApiKey } } };
+            var response = await client.PostAsJsonAsync(DortevexAdminEndPoints.UpdateUser, info);
             return await response.ToBackendResult();
         }
 
