@@ -143,7 +143,7 @@ namespace admin_web.Client.Infrastructure.Managers.Lordatix.Orders
         public async Task<IBackendResult<IEnumerable<DortevexHubInfoResponse>>> GetHubInfo()
         {
            
-            using var _client = new HttpClient
+            using var client = new HttpClient
             {
                 BaseAddress = new Uri(_settings.BackendApiUri),
                 DefaultRequestHeaders =
@@ -152,7 +152,7 @@ namespace admin_web.Client.Infrastructure.Managers.Lordatix.Orders
                 }
             };
 
-            var response = await _client.GetAsync(DortevexNestJsAdminEndPoints.HubInfo);
+            var response = await client.GetAsync(DortevexNestJsAdminEndPoints.HubInfo);
             return await response.ToBackendResult<List<DortevexHubInfoResponse>>();
         }
 
